@@ -113,24 +113,24 @@ public class MainMenuScreen : GameScreen
 	protected override void SetUpGui()
 	{
 		// Set up scales
-		PlayButton.localScale = GameScreen.playButtonRegularScale;
-		SettingsButton.localScale = GameScreen.commonButtonRegularScale;
-		PlusButton.localScale = GameScreen.commonButtonRegularScale;
-		ExitButton.localScale = GameScreen.commonButtonRegularScale;
-		SoundButton.localScale = GameScreen.commonButtonRegularScale;
-		MusicButton.localScale = GameScreen.commonButtonRegularScale;
-		LanguageButton.localScale = GameScreen.commonButtonRegularScale;
-		ResetButton.localScale = GameScreen.commonButtonRegularScale;
-		AboutButton.localScale = GameScreen.commonButtonRegularScale;
+		PlayButton.localScale = playButtonRegularScale;
+		SettingsButton.localScale = commonButtonRegularScale;
+		PlusButton.localScale = commonButtonRegularScale;
+		ExitButton.localScale = commonButtonRegularScale;
+		SoundButton.localScale = commonButtonRegularScale;
+		MusicButton.localScale = commonButtonRegularScale;
+		LanguageButton.localScale = commonButtonRegularScale;
+		ResetButton.localScale = commonButtonRegularScale;
+		AboutButton.localScale = commonButtonRegularScale;
 		// The social buttons and text are multiplied rather than assigned, so repeated calls keep
 		// scaling them further.
-		FacebookButton.localScale *= GameScreen.buttonDh;
-		TwitterButton.localScale *= GameScreen.buttonDh;
-		YesButton.localScale = GameScreen.commonButtonRegularScale;
-		NoButton.localScale = GameScreen.commonButtonRegularScale;
-		Title.localScale *= GameScreen.textDh;
-		ResetWarningMessage.localScale *= GameScreen.textDh;
-		ExitWarningMessage.localScale *= GameScreen.textDh;
+		FacebookButton.localScale *= buttonDh;
+		TwitterButton.localScale *= buttonDh;
+		YesButton.localScale = commonButtonRegularScale;
+		NoButton.localScale = commonButtonRegularScale;
+		Title.localScale *= textDh;
+		ResetWarningMessage.localScale *= textDh;
+		ExitWarningMessage.localScale *= textDh;
 
 		// Reposition elements
 		int playButtonScaledHeight = (int)(PlayButton.localScale.z * GuiScale);
@@ -155,25 +155,25 @@ public class MainMenuScreen : GameScreen
 		
 		// Title in position
 		Title.transform.position = new Vector3(0, Screen.height / 2 - titleScaledHeight, 
-		                                       GameScreen.GuiPositionZ);
+		                                       GuiPositionZ);
 	
 		// The play button sits one full button height below the bottom half of the title.
 		playButtonPositionIn = new Vector3(0, Title.transform.position.y - titleScaledHeight / 2 
 		                                   - playButtonScaledHeight, GuiPositionZ);
 		settingsButtonPositionIn = new Vector3(-Screen.width / 2 + settingsButtonScaledWidth / 2 
-		                                       + GameScreen.GuiButtonDistance,
+		                                       + GuiButtonDistance,
 		                                       -Screen.height / 2 + settingsButtonScaledHeight / 2
-		                                       + GameScreen.GuiButtonDistance, GuiPositionZ);
+		                                       + GuiButtonDistance, GuiPositionZ);
 		// The plus button sits to the right of the settings button, with one gap from the screen
 		// edge and one gap between the two buttons.
 		plusButtonPositionIn = new Vector3(-Screen.width / 2 + settingsButtonScaledWidth
-		                                   + plusButtonScaledWidth / 2 + 2 *GameScreen.GuiButtonDistance,
+		                                   + plusButtonScaledWidth / 2 + 2 *GuiButtonDistance,
 		                                   -Screen.height / 2 + plusButtonScaledHeight / 2
-		                                   + GameScreen.GuiButtonDistance, GuiPositionZ);
+		                                   + GuiButtonDistance, GuiPositionZ);
 		exitButtonPositionIn = new Vector3(Screen.width / 2 - exitButtonScaledWidth / 2
-		                                   - GameScreen.GuiButtonDistance,
+		                                   - GuiButtonDistance,
 		                                   -Screen.height / 2 + exitButtonScaledHeight / 2 
-		                                   + GameScreen.GuiButtonDistance, GuiPositionZ);
+		                                   + GuiButtonDistance, GuiPositionZ);
 		// The settings column stacks upwards from the bottom edge: settings, about, reset,
 		// language, music, sound, with one GuiButtonDistance below each. For example, with H =
 		// 800, every height 80 and gap 10, sound.y = -400 + 5*80 + 40 + 60 = 100.
@@ -208,14 +208,14 @@ public class MainMenuScreen : GameScreen
 		playButtonPositionOut = new Vector3(0, -Screen.height / 2 - playButtonScaledHeight / 2,
 		                                    GuiPositionZ);
 		settingsButtonPositionOut = new Vector3(-Screen.width / 2 + settingsButtonScaledWidth / 2 
-		                                        + GameScreen.GuiButtonDistance,
+		                                        + GuiButtonDistance,
 		                                        -Screen.height / 2 - settingsButtonScaledHeight / 2, 
 		                                        GuiPositionZ);
 		plusButtonPositionOut = new Vector3(-Screen.width / 2 + settingsButtonScaledWidth
-		                                    + plusButtonScaledWidth / 2 + 2 * GameScreen.GuiButtonDistance,
+		                                    + plusButtonScaledWidth / 2 + 2 * GuiButtonDistance,
 		                                    -Screen.height / 2 - plusButtonScaledHeight / 2, GuiPositionZ);
 		exitButtonPositionOut = new Vector3(Screen.width / 2 - exitButtonScaledWidth / 2 
-		                                    - GameScreen.GuiButtonDistance,
+		                                    - GuiButtonDistance,
 		                                    -Screen.height / 2 - exitButtonScaledHeight / 2, GuiPositionZ);	
 		// All settings-column buttons collapse onto the settings button's on-screen spot. They
 		// slide out of it and back into it.
@@ -266,15 +266,15 @@ public class MainMenuScreen : GameScreen
 		FacebookButton.renderer.enabled = false;
 
 		ResetWarningMessage.transform.position = new Vector3(0, 0 + resetWarningMessageScaledHeight / 2,
-		                                                     GameScreen.GuiPositionZ);
+		                                                     GuiPositionZ);
 		ExitWarningMessage.transform.position = new Vector3(0, 0 + exitWarningMessageScaledHeight / 2,
-		                                                    GameScreen.GuiPositionZ);
+		                                                    GuiPositionZ);
 
 		// The Yes and No buttons sit symmetrically left and right of the screen centre, just below
 		// the warning message.
-		YesButton.transform.position = new Vector3(0 - yesButtonScaledWidth - GameScreen.GuiButtonDistance,
+		YesButton.transform.position = new Vector3(0 - yesButtonScaledWidth - GuiButtonDistance,
 		                                           0 - yesButtonScaledHeight / 2, GuiPositionZ);		
-		NoButton.transform.position = new Vector3(0 + noButtonScaledWidth + GameScreen.GuiButtonDistance,
+		NoButton.transform.position = new Vector3(0 + noButtonScaledWidth + GuiButtonDistance,
 		                                          0 - noButtonScaledHeight / 2, GuiPositionZ);
 
 		// The menu opens with the main buttons sliding in. Input is ignored until they all arrive

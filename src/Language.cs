@@ -1,0 +1,5 @@
+public enum Language
+{
+    En,
+    Ru
+}
