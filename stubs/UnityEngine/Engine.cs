@@ -75,7 +75,8 @@ namespace UnityEngine
         /// </summary>
         public static void Frame()
         {
-            foreach (MonoBehaviour behaviour in Behaviours())
+            List<MonoBehaviour> behaviours = Behaviours();
+            foreach (MonoBehaviour behaviour in behaviours)
             {
                 if (behaviour.gameObject.activeSelf && !behaviour.started)
                 {
@@ -83,7 +84,7 @@ namespace UnityEngine
                     Send(behaviour, "Start");
                 }
             }
-            foreach (MonoBehaviour behaviour in Behaviours())
+            foreach (MonoBehaviour behaviour in behaviours)
             {
                 if (behaviour.gameObject.activeSelf && behaviour.started)
                 {
