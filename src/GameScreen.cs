@@ -28,13 +28,11 @@ public abstract class GameScreen : MonoBehaviour
         // Integer division: an odd screen height loses half a pixel, e.g. 601 gives 300, so one
         // world unit stays close to one pixel.
         Camera.main.orthographicSize = Screen.height / 2;
-        float dh800;
 
         // All scale factors are relative to an 800-pixel-tall screen; 600 pixels gives 0.75.
-        dh800 = Screen.height / 800.0f;
+        float dh800 = Screen.height / 800.0f;
         commonDh = dh800;
 
-        dh800 = Screen.height / 800.0f;
         buttonDh = dh800;
         // Screens below 600 pixels get larger buttons so they stay usable; 480 pixels gives 0.6 *
         // 1.3 = 0.78.
@@ -47,7 +45,6 @@ public abstract class GameScreen : MonoBehaviour
             buttonDh *= 1.3f;
         }
 
-        dh800 = Screen.height / 800.0f;
         textDh = dh800;
         if (Screen.height < 480)
         {
@@ -58,7 +55,6 @@ public abstract class GameScreen : MonoBehaviour
             textDh *= 1.3f;
         }
 
-        dh800 = Screen.height / 800.0f;
         iconDh = dh800;
         // Icons and stars are enlarged at every height, more on smaller screens; 480 pixels gives
         // icons 0.6 * 2.0 = 1.2.
@@ -75,7 +71,6 @@ public abstract class GameScreen : MonoBehaviour
             iconDh *= 1.2f;
         }
 
-        dh800 = Screen.height / 800.0f;
         starDh = dh800;
         if (Screen.height < 480)
         {
