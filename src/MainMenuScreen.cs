@@ -808,7 +808,7 @@ public class MainMenuScreen : GameScreen
 			// times the single-slide time.
 			bool isPositionedIn = true;
 			
-			// Sound dutton
+			// Sound button
 			dh = soundButtonSpeed * GuiSpeed * Time.deltaTime;
 			Vector3 vec = SoundButton.transform.position;
 			vec.y += dh;
@@ -827,7 +827,7 @@ public class MainMenuScreen : GameScreen
 				return;
 			}
 			
-			// Music dutton
+			// Music button
 			dh = musicButtonSpeed * GuiSpeed * Time.deltaTime;
 			vec = MusicButton.transform.position;
 			vec.y += dh;
@@ -846,7 +846,7 @@ public class MainMenuScreen : GameScreen
 				return;
 			}
 			
-			// Language dutton
+			// Language button
 			dh = languageButtonSpeed * GuiSpeed * Time.deltaTime;
 			vec = LanguageButton.transform.position;
 			vec.y += dh;
@@ -865,7 +865,7 @@ public class MainMenuScreen : GameScreen
 				return;
 			}
 			
-			// Reset  dutton
+			// Reset button
 			dh = resetButtonSpeed * GuiSpeed * Time.deltaTime;
 			vec = ResetButton.transform.position;
 			vec.y += dh;
@@ -884,7 +884,7 @@ public class MainMenuScreen : GameScreen
 				return;
 			}
 
-			// About dutton
+			// About button
 			dh = aboutButtonSpeed * GuiSpeed * Time.deltaTime;
 			vec = AboutButton.transform.position;
 			vec.y += dh;
@@ -914,7 +914,7 @@ public class MainMenuScreen : GameScreen
 			// the buttons stay active behind the settings button.
 			bool isPositionedOut = true;
 			
-			// Sound dutton
+			// Sound button
 			dh = soundButtonSpeed * GuiSpeed * Time.deltaTime;
 			Vector3 vec = SoundButton.transform.position;
 			vec.y -= dh;
@@ -928,7 +928,7 @@ public class MainMenuScreen : GameScreen
 			}
 			SoundButton.transform.position = vec;
 
-			// Music dutton
+			// Music button
 			dh = musicButtonSpeed * GuiSpeed * Time.deltaTime;
 			vec = MusicButton.transform.position;
 			vec.y -= dh;
@@ -942,7 +942,7 @@ public class MainMenuScreen : GameScreen
 			}
 			MusicButton.transform.position = vec;
 
-			// Language dutton
+			// Language button
 			dh = languageButtonSpeed * GuiSpeed * Time.deltaTime;
 			vec = LanguageButton.transform.position;
 			vec.y -= dh;
@@ -956,7 +956,7 @@ public class MainMenuScreen : GameScreen
 			}
 			LanguageButton.transform.position = vec;
 
-			// Reset dutton
+			// Reset button
 			dh = resetButtonSpeed * GuiSpeed * Time.deltaTime;
 			vec = ResetButton.transform.position;
 			vec.y -= dh;
@@ -970,7 +970,7 @@ public class MainMenuScreen : GameScreen
 			}
 			ResetButton.transform.position = vec;
 			
-			// About dutton
+			// About button
 			dh = aboutButtonSpeed * GuiSpeed * Time.deltaTime;
 			vec = AboutButton.transform.position;
 			vec.y -= dh;
@@ -994,7 +994,7 @@ public class MainMenuScreen : GameScreen
 			// Same staggered order as the settings column: Twitter waits for Facebook.
 			bool isPositionedIn = true;
 			
-			// Faxebook dutton
+			// Facebook button
 			dh = facebookButtonSpeed * GuiSpeed * Time.deltaTime;
 			Vector3 vec = FacebookButton.transform.position;
 			vec.y += dh;
@@ -1013,7 +1013,7 @@ public class MainMenuScreen : GameScreen
 				return;
 			}
 			
-			// Twitter dutton
+			// Twitter button
 			dh = twitterButtonSpeed * GuiSpeed * Time.deltaTime;
 			vec = TwitterButton.transform.position;
 			vec.y += dh;
@@ -1041,7 +1041,7 @@ public class MainMenuScreen : GameScreen
 		{
 			bool isPositionedOut = true;
 			
-			// Faxebook dutton
+			// Facebook button
 			dh = facebookButtonSpeed * GuiSpeed * Time.deltaTime;
 			Vector3 vec = FacebookButton.transform.position;
 			vec.y -= dh;
@@ -1055,7 +1055,7 @@ public class MainMenuScreen : GameScreen
 			}
 			FacebookButton.transform.position = vec;
 			
-			// Twitter dutton
+			// Twitter button
 			dh = twitterButtonSpeed * GuiSpeed * Time.deltaTime;
 			vec = TwitterButton.transform.position;
 			vec.y -= dh;
@@ -1074,7 +1074,7 @@ public class MainMenuScreen : GameScreen
 				menuState = MenuState.InScreen;
 			}
 		}
-	} // End of UpdateGui 
+	} // End of UpdateGuiItems
 
 	private void PlayButtonClick()
 	{
