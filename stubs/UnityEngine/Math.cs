@@ -51,15 +51,16 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>
+    /// A ray from the camera's plane, always along +z.
+    /// </summary>
     public struct Ray
     {
         public Vector3 origin;
-        public Vector3 direction;
 
-        public Ray(Vector3 origin, Vector3 direction)
+        public Ray(Vector3 origin)
         {
             this.origin = origin;
-            this.direction = direction;
         }
     }
 

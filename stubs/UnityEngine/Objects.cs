@@ -170,7 +170,7 @@ namespace UnityEngine
             Vector3 origin = transform.position;
             origin.x += (position.x - Screen.width / 2f) * unitsPerPixel;
             origin.y += (position.y - Screen.height / 2f) * unitsPerPixel;
-            return new Ray(origin, new Vector3(0, 0, 1));
+            return new Ray(origin);
         }
     }
 
